@@ -1,0 +1,27 @@
+using UnityEngine;
+using System.Collections;
+
+public class LightBlink : MonoBehaviour
+{
+
+    public GameObject[] lights;
+    // Update is called once per frame
+    void Update()
+    {
+        StartCoroutine(LightsBlink());
+    }
+
+    /// <summary>
+    /// Shows lights[0] then lights[1] for half a second each; lights needs at least two entries.
+    /// </summary>
+    IEnumerator LightsBlink()
+    {
+        lights[0].SetActive(true);
+        lights[1].SetActive(false);
+        yield return new WaitForSeconds(.5f);
+        lights[0].SetActive(false);
+        lights[1].SetActive(true);
+        yield return new WaitForSeconds(.5f);
+
+    }
+}
