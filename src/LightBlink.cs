@@ -5,23 +5,26 @@ public class LightBlink : MonoBehaviour
 {
 
     public GameObject[] lights;
-    // Update is called once per frame
-    void Update()
+    // One blinking loop while the object is active; deactivation stops it.
+    void OnEnable()
     {
         StartCoroutine(LightsBlink());
     }
 
     /// <summary>
-    /// Shows lights[0] then lights[1] for half a second each; lights needs at least two entries.
+    /// Shows lights[0] then lights[1] for half a second each, in turn; lights needs at least two
+    /// entries.
     /// </summary>
     IEnumerator LightsBlink()
     {
-        lights[0].SetActive(true);
-        lights[1].SetActive(false);
-        yield return new WaitForSeconds(.5f);
-        lights[0].SetActive(false);
-        lights[1].SetActive(true);
-        yield return new WaitForSeconds(.5f);
-
+        while (true)
+        {
+            lights[0].SetActive(true);
+            lights[1].SetActive(false);
+            yield return new WaitForSeconds(.5f);
+            lights[0].SetActive(false);
+            lights[1].SetActive(true);
+            yield return new WaitForSeconds(.5f);
+        }
     }
 }
