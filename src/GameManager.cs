@@ -170,7 +170,7 @@ public class GameManager : MonoBehaviour
     // Time Calculations
     void TimeCalculation()
     {
-        // Once myTime drops below zero, TimeUp fires and isGameOver stops further counting.
+        // Once myTime drops below zero, TimeUp fires once and isGameOver stops further counting.
         if ((myTime >= 0) && (isGameOver == false))
         {
             myTime -= Time.deltaTime;
@@ -186,7 +186,7 @@ public class GameManager : MonoBehaviour
                 timeText.text = timeString;
             }
         }
-        else
+        else if (isGameOver == false)
         {
             TimeUp();
             isGameOver = true; 
@@ -367,7 +367,9 @@ public class GameManager : MonoBehaviour
     }
     IEnumerator LoadGame(string levelName)
     {
-        // Scaled-time delay; callers set timeScale to 1 before starting this.
+        // Scaled-time delay; callers set timeScale to 1 before starting this, and the countdown
+        // stops so that TimeUp can't freeze the wait.
+        canCalculateTime = false;
         yield return new WaitForSeconds(2);
         SceneManager.LoadSceneAsync(levelName);
     }

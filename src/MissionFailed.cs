@@ -8,9 +8,10 @@ public class MissionFailed : MonoBehaviour
 {
     void Update()
     {
-        // This check runs every frame for as long as health stays at zero or below.
+        // Reports once, on the first frame at zero health or below, so the dialog's buttons can load.
         if (gameObject.GetComponent<Health>().health <= 0)
         {
+            enabled = false;
             // A timed level reports LevelFailed, and any other state reports Wasted.
             if (GameManager.instance.getCanCalculateTime())
             {

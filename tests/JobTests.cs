@@ -60,6 +60,17 @@ public class JobTests
         Assert.True(manager.levelTimeUp.activeSelf);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(0, AudioListener.volume);
+        manager.Restart();
+        Scene.Run(2.1f);
+        Assert.Equal("GamePlayRCC", SceneManager.requested);
+
+        scene = new Scene();
+        scene.level.levelTime = 1;
+        Engine.Touch(scene.player, scene.levelTrigger);
+        scene.manager.OKbuttonClick();
+        scene.manager.Menu();
+        Scene.Run(2.1f);
+        Assert.Equal("Menu", SceneManager.requested);
     }
 
     [Fact]
@@ -205,6 +216,9 @@ public class JobTests
         Assert.True(manager.wastedDialog.activeSelf);
         Assert.False(manager.levelFialedDialog.activeSelf || manager.pauseButton.activeSelf);
         Assert.Contains("interstitial", scene.output.ToString());
+        manager.Menu();
+        Scene.Run(2.1f);
+        Assert.Equal("Menu", SceneManager.requested);
 
         scene = new Scene();
         manager = scene.manager;
