@@ -448,7 +448,7 @@ public class GameManager : MonoBehaviour
     {
         levelInfo = info;
 
-        objectIveText.text = levelInfo.objectiveText.ToString();
+        objectIveText.text = levelInfo.objectiveText;
 
         // For Survival Mode
         if(info.levelType == LevelType.Survival)
@@ -487,7 +487,7 @@ public class GameManager : MonoBehaviour
         myTime = info.levelTime;
 
         // Enabling Timer
-        timeText.GetComponent<Text>().enabled = true;
+        timeText.enabled = true;
         timeText.gameObject.SetActive(true);
 
         if (info.objectivePoint != null)

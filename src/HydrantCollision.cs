@@ -17,7 +17,7 @@ public class HydrantCollision : MonoBehaviour {
         {
             this.gameObject.GetComponent<MeshRenderer>().enabled = false;
             this.gameObject.GetComponent<BoxCollider>().enabled = false;
-            hose = Instantiate(hoseParticles, transform.position, Quaternion.identity) as GameObject;
+            hose = Instantiate(hoseParticles, transform.position, Quaternion.identity);
         }
         if(hose != null)
         {

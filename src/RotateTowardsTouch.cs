@@ -13,7 +13,7 @@ public class RotateTowardsTouch : MonoBehaviour
         // First figure out screen position of our object
         Vector2 objectPos = Camera.main.WorldToViewportPoint(transform.position);
         // Then screen position of the place we want to rotate to
-        Vector2 touchPos = (Vector2)(Input.mousePosition);
+        Vector2 touchPos = Input.mousePosition;
         // Both positions are in viewport space (0 to 1), so they can be compared directly.
         Vector2 mousePos = Camera.main.ScreenToViewportPoint(touchPos);
         // Find the angle between those two
