@@ -38,7 +38,6 @@ public class GameManager : MonoBehaviour
     public float[] levelTime;
 
     public Text timeText;
-    string timeString;
     private float myTime;
 
     public static GameManager instance;
@@ -182,8 +181,7 @@ public class GameManager : MonoBehaviour
             }
             else
             {
-                timeString = string.Format("{0}:{1:00}", (int)myTime / 60, (int)myTime % 60);
-                timeText.text = timeString;
+                timeText.text = string.Format("{0}:{1:00}", (int)myTime / 60, (int)myTime % 60);
             }
         }
         else if (isGameOver == false)

@@ -18,8 +18,6 @@ public class MissionPoint : MonoBehaviour
 
         gameUI = FindObjectOfType<GameUI>();
         missionObjective = transform.GetChild(0).GetComponent<MissionObjective>();
-
-        bl_IconItem[] items = FindObjectsOfType<bl_IconItem>();
     }
 
     void OnTriggerEnter(Collider other)
