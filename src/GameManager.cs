@@ -57,7 +57,7 @@ public class GameManager : MonoBehaviour
     int hitCount = 0;
 
     // LEVEL NUMBER
-    int levelPrefs;
+    int levelNumber;
 
     GameObject[] pendulums;
     LevelInfo levelInfo;
@@ -86,7 +86,7 @@ public class GameManager : MonoBehaviour
         Initialize();
         AudioListener.volume = 1;
 
-        levelPrefs = LevelSelcectionScript.selectedLevelNumber;
+        levelNumber = LevelSelcectionScript.selectedLevelNumber;
 
         // Time.timeScale is global and survives scene loads, and the end dialogs leave it at 0, so
         // it is reset here.
@@ -232,12 +232,12 @@ public class GameManager : MonoBehaviour
             PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
         }
 
-        UpdateTimeAndEarning(levelCompleteDialog);
+        UpdateEarning(levelCompleteDialog);
         
         // Level 11 gets the final dialog, also filled with the earnings text.
         if(LevelSelcectionScript.selectedLevelNumber == 11)
         {
-            UpdateTimeAndEarning(allLevelsCompleteDialog);
+            UpdateEarning(allLevelsCompleteDialog);
             allLevelsCompleteDialog.SetActive(true);
         }
         else
@@ -249,7 +249,7 @@ public class GameManager : MonoBehaviour
         prisonerDestinationPoints.Clear();
     }
 
-    void UpdateTimeAndEarning(GameObject dialogue)
+    void UpdateEarning(GameObject dialogue)
     {
         // Depends on the dialog hierarchy: child 1, its child 0, then its child 0 must hold the
         // Text.
@@ -263,7 +263,7 @@ public class GameManager : MonoBehaviour
         Time.timeScale = 0;
         AudioListener.volume = 0;
 
-        UpdateTimeAndEarning(levelFialedDialog);
+        UpdateEarning(levelFialedDialog);
 
         levelFialedDialog.SetActive(true);
     }
