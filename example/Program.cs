@@ -1,4 +1,4 @@
-// The start. Unity can't run here, so this program does the engine's and the player's part: it builds
+// Unity can't run here, so this program does the engine's and the player's part: it builds
 // the gameplay scene "GamePlayRCC" from the project's classes, plays a Collectable level through and
 // prints what happens.
 using IntenseTPS.Common;

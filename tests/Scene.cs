@@ -5,7 +5,7 @@ using UnityEngine.UI;
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The gameplay scene on a fresh engine, as the example joins it: the GameManager and its UI, a
+/// The gameplay scene on a fresh engine, as the example builds it: the GameManager and its UI, a
 /// Collectable level with two pickups, a MissionObjective and the root player. What the game prints
 /// is kept in output.
 /// </summary>

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests
+public class GameplayTests
 {
     [Fact]
     public void StartShowsTheChosenVehicleAndTheUi()
